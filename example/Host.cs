@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Host
 {
-    public const string Commands = "commands: play, sound, reset, share, rate, info, rank, close, wait S";
+    public const string Commands = "commands: play, tap, sound, reset, share, rate, info, rank, close, wait S";
     private const float FrameTime = 1f / 60;
     private static bool quit;
 
@@ -40,6 +40,7 @@ public static class Host
         switch (words.FirstOrDefault())
         {
             case "play": manager.PlayButton(); break;
+            case "tap": TapArea.instance.Tap(); break;
             case "sound": manager.SoundButton(); break;
             case "reset": manager.ResetButton(); break;
             case "share": manager.ShareButton(); break;

@@ -155,7 +155,7 @@ public class GameManager : MonoBehaviour {
     /// <summary>
     /// Picks a base speed and segment count from the level band, 10 levels per band. It then adds
     /// an offset chosen by the first digit found, checking in the order 1..9 then 0. For example,
-    /// level 27 has a base of 25 and contains "2", so the speed is 120+25=145. Level 7 has a base
+    /// level 27 has a base of 40 and contains "2", so the speed is 120+40=160. Level 7 has a base
     /// of 75 and contains "7", so the speed is -180+75=-105.
     /// </summary>
     public void PlayButton()
@@ -972,7 +972,7 @@ public class GameManager : MonoBehaviour {
                 {
                     Rank = 6;
                 }
-                else if (CenterAngel >= 231.476f && CenterAngel < 257.14f)
+                else if (CenterAngel >= 231.426f && CenterAngel < 257.14f)
                 {
                     Rank = 5;
                 }

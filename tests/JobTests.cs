@@ -111,6 +111,59 @@ public class JobTests
         Assert.Equal(-175, Manager._Circle.Speed);
     }
 
+    /// <summary>
+    /// Lets frames pass until the wheel brings the segment under the pointer, or takes it away.
+    /// </summary>
+    private static void WaitUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 600 && !done(); i++)
+        {
+            Host.Command("wait 0.01");
+        }
+    }
+
+    [Fact]
+    public void Round_AWinRaisesTheLevelAndAMissKeepsIt()
+    {
+        Host.Start();
+        Host.Command("tap");
+        Assert.False(Manager.FailedBackground.activeSelf);
+        Host.Command("play");
+        for (int i = 0; i < 3; i++)
+        {
+            int code = Manager.BottomTextsArea.GetChild(i).GetComponent<Poss>().Code;
+            WaitUntil(() => Manager.Rank == code);
+            Host.Command("tap");
+            Assert.True(Manager.FilledAreas[code].enabled);
+        }
+        Assert.True(Manager.LevelUp.activeSelf);
+        Assert.True(Circle.instance.isStop);
+        Assert.False(TapArea.instance.PermissionForTap);
+        Host.Command("wait 2");
+        Assert.Equal("Level: 2", Manager.LevelText.text);
+        Assert.True(Manager.MainmenuArea.activeSelf);
+
+        Host.Command("play");
+        int first = Manager.BottomTextsArea.GetChild(0).GetComponent<Poss>().Code;
+        WaitUntil(() => Manager.Rank != first);
+        Host.Command("tap");
+        Assert.True(Manager.FailedBackground.activeSelf);
+        Assert.False(Manager.LevelUp.activeSelf);
+        Assert.True(Circle.instance.isStop);
+        Host.Command("wait 2");
+        Assert.Equal("Level: 2", Manager.LevelText.text);
+    }
+
+    [Fact]
+    public void Rank_WithFourteenSegmentsHasNoGapBeforeRankFive()
+    {
+        Host.Start();
+        Manager.AreaCount = 14;
+        Manager.Center.rotation = Quaternion.Euler(0, 0, 231.45f);
+        Host.Command("wait 0.01");
+        Assert.Equal(5, Manager.Rank);
+    }
+
     [Fact]
     public void Sound_TogglesAndSurvivesARestart()
     {
