@@ -59,7 +59,7 @@ namespace UnityEngine
         internal bool destroyed;
         public string name;
 
-        public GameObject(string name = "GameObject")
+        public GameObject(string name)
         {
             this.name = name;
             transform = new Transform { gameObject = this };
@@ -560,11 +560,8 @@ namespace UnityEngine
 
     public class LocalUser
     {
-        public bool authenticated;
-
         public void Authenticate(Action<bool> callback)
         {
-            authenticated = true;
             callback(true);
         }
     }
